@@ -1,0 +1,12 @@
+using System;
+
+namespace jalvotec.SimpleJSON
+{
+    /// <summary>
+    /// Values are explicit and start at 1, so no tag equals 0.
+    /// </summary>
+    public enum JSONBinaryTag
+    {
+        Array = 1, Class = 2, Value = 3, IntValue = 4, DoubleValue = 5, BoolValue = 6, FloatValue = 7,
+    }
+}
