@@ -177,7 +177,7 @@ public class EventManager
     {
         if (events.ContainsKey(id))
         {
-            (events[id] as EventAction0)();
+            ((EventAction0)events[id])();
             // True means at least one callback was registered and ran. Any exception thrown by a
             // callback stops the later callbacks in the chain.
             return true;
@@ -194,7 +194,7 @@ public class EventManager
     {
         if (events.ContainsKey(id))
         {
-            (events[id] as EventAction1<T1>)(arg1);
+            ((EventAction1<T1>)events[id])(arg1);
             return true;
         }
         return false;
@@ -208,7 +208,7 @@ public class EventManager
     {
         if (events.ContainsKey(id))
         {
-            (events[id] as EventAction2<T1, T2>)(arg1, arg2);
+            ((EventAction2<T1, T2>)events[id])(arg1, arg2);
             return true;
         }
         return false;
@@ -222,7 +222,7 @@ public class EventManager
     {
         if (events.ContainsKey(id))
         {
-            (events[id] as EventAction3<T1, T2, T3>)(arg1, arg2, arg3);
+            ((EventAction3<T1, T2, T3>)events[id])(arg1, arg2, arg3);
             return true;
         }
         return false;
@@ -236,7 +236,7 @@ public class EventManager
     {
         if (events.ContainsKey(id))
         {
-            (events[id] as EventAction4<T1, T2, T3, T4>)(arg1, arg2, arg3, arg4);
+            ((EventAction4<T1, T2, T3, T4>)events[id])(arg1, arg2, arg3, arg4);
             return true;
         }
         return false;

@@ -39,6 +39,8 @@ public class CoreTests
 
         EventManager.AddListener(103, () => { });
         Assert.Throws<ArgumentException>(() => EventManager.AddListener<int>(103, number => { }));
+        // A broadcast of another type than the listeners' names the mismatch.
+        Assert.Throws<InvalidCastException>(() => EventManager.Brocast(103, 1));
         EventManager.ClearAllEvents();
         Assert.False(EventManager.ContainsEventKey(101));
         Assert.False(EventManager.ContainsEventKey(103));
