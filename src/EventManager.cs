@@ -137,9 +137,7 @@ public class EventManager
             {
                 // Passing a null listener removes every callback under this id, whatever its
                 // signature.
-                Delegate temp = events[id];
                 events.Remove(id);
-                temp = null;
             }
             else
             {
