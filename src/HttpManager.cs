@@ -100,8 +100,7 @@ public class HttpManager : MonoBehaviour
                 count--;
                 // This runs after removal; any request the callback adds lies beyond count and is
                 // first polled next frame.
-                EventAction1<string> action = http_model.result_action;
-                action(http_model.result_str);
+                http_model.result_action(http_model.result_str);
                 http_model.result_action = null;
             }
         }
