@@ -17,7 +17,7 @@ public class HSCResAppInfoMsg
         // game_url keeps its previous value when the response has no game_url key.
         if (jsonNode["game_url"] != null)
         {
-            game_url = jsonNode["game_url"].Value.ToString();
+            game_url = jsonNode["game_url"].Value;
         }
     }
 }
